@@ -130,7 +130,7 @@ namespace VagTool
 				// writes "XSound_VAG\sub\a.vag".
 				string sSrc = m_sTempFolder + sVagName + ".vag";
 				string sDest = m_sDestPath + sWavName;
-				sDest = sDest.Replace(".wav", ".vag");
+				sDest = Path.ChangeExtension(sDest, ".vag");
 				string sDestFolder = Path.GetDirectoryName(sDest);
 				if (!Directory.Exists(sDestFolder)){
 					Directory.CreateDirectory(sDestFolder);
@@ -139,7 +139,7 @@ namespace VagTool
 				if (!File.Exists (sSrc)){
 					sSrc = m_sTempFolder + sVagName + "-L.vag";
 					sDest = m_sDestPath + sWavName;
-					sDest = sDest.Replace(".wav", "");
+					sDest = Path.ChangeExtension(sDest, null);
 					sDest += "L.vag";
 					if (File.Exists (sSrc)){
 						File.Copy (sSrc, sDest, true);
@@ -147,7 +147,7 @@ namespace VagTool
 
 					sSrc = m_sTempFolder + sVagName + "-R.vag";
 					sDest = m_sDestPath + sWavName;
-					sDest = sDest.Replace(".wav", "");
+					sDest = Path.ChangeExtension(sDest, null);
 					sDest += "R.vag";
 					if (File.Exists (sSrc)){
 						File.Copy (sSrc, sDest, true);

@@ -57,18 +57,23 @@ namespace VagTool
 		[Fact]
 		public void CopyVagsRestoresNamesAndFolders()
 		{
-			Program tool = copyWavs ("a.wav", "sub/a.wav", "sub2/stereo.wav", "sub2/none.wav");
+			Program tool = copyWavs ("a.wav", "sub/a.wav", "sub2/stereo.wav", "sub2/none.wav", "sub.wav.old/st.wav");
 			write ("wavs/temp_folder/a.wav.vag", "top");
 			write ("wavs/temp_folder/__0.wav.vag", "sub");
 			write ("wavs/temp_folder/stereo.wav-L.vag", "L");
 			write ("wavs/temp_folder/stereo.wav-R.vag", "R");
+			write ("wavs/temp_folder/st.wav-L.vag", "L2");
+			write ("wavs/temp_folder/st.wav-R.vag", "R2");
 			tool.copyVags ();
 
 			Assert.Equal ("top", read ("XSound_VAG/a.vag"));
 			Assert.Equal ("sub", read ("XSound_VAG/sub/a.vag"));
 			Assert.Equal ("L", read ("XSound_VAG/sub2/stereoL.vag"));
 			Assert.Equal ("R", read ("XSound_VAG/sub2/stereoR.vag"));
-			Assert.Equal (4, Directory.GetFiles (Path.Combine (m_sRoot, "XSound_VAG"), "*", SearchOption.AllDirectories).Length);
+			// Only the file's own extension changes, never a ".wav" in a folder's name.
+			Assert.Equal ("L2", read ("XSound_VAG/sub.wav.old/stL.vag"));
+			Assert.Equal ("R2", read ("XSound_VAG/sub.wav.old/stR.vag"));
+			Assert.Equal (6, Directory.GetFiles (Path.Combine (m_sRoot, "XSound_VAG"), "*", SearchOption.AllDirectories).Length);
 			Assert.False (Directory.Exists (Path.Combine (m_sRoot, "wavs/temp_folder")));
 		}
 	}
