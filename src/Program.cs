@@ -125,10 +125,10 @@ namespace VagTool
 			foreach (DictionaryEntry de in m_table)
 			{
 				string sWavName = (string)de.Key;
-				string sVagName = (string)de.Value;
+				string sTempName = (string)de.Value;
 				// The temp name keeps ".wav": "sub\a.wav" mapped to "a.wav" reads "a.wav.vag" and
 				// writes "XSound_VAG\sub\a.vag".
-				string sSrc = m_sTempFolder + sVagName + ".vag";
+				string sSrc = m_sTempFolder + sTempName + ".vag";
 				string sDest = m_sDestPath + sWavName;
 				sDest = Path.ChangeExtension(sDest, ".vag");
 				string sDestFolder = Path.GetDirectoryName(sDest);
@@ -137,7 +137,7 @@ namespace VagTool
 				}
 				// No mono file means stereo halves: "a.wav-L.vag" goes to "sub\aL.vag".
 				if (!File.Exists (sSrc)){
-					sSrc = m_sTempFolder + sVagName + "-L.vag";
+					sSrc = m_sTempFolder + sTempName + "-L.vag";
 					sDest = m_sDestPath + sWavName;
 					sDest = Path.ChangeExtension(sDest, null);
 					sDest += "L.vag";
@@ -145,7 +145,7 @@ namespace VagTool
 						File.Copy (sSrc, sDest, true);
 					}
 
-					sSrc = m_sTempFolder + sVagName + "-R.vag";
+					sSrc = m_sTempFolder + sTempName + "-R.vag";
 					sDest = m_sDestPath + sWavName;
 					sDest = Path.ChangeExtension(sDest, null);
 					sDest += "R.vag";
