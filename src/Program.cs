@@ -89,10 +89,10 @@ namespace VagTool
 				if (tempFilename.Length > 20){
 					tempFilename = getUniqueFilename();
 				}
-				string sFullpath = m_sTempFolder + tempFilename;
+				string sTempFile = m_sTempFolder + tempFilename;
 				// Same-named wavs from different subfolders would collide in the flat temp folder,
 				// so the later one gets a generated name.
-				if (File.Exists (sFullpath)) {
+				if (File.Exists (sTempFile)) {
 					tempFilename = getUniqueFilename();
 				}
 				File.Copy (sSrcFile, m_sTempFolder + tempFilename, false);
