@@ -163,10 +163,7 @@ namespace VagTool
 
 		private string getUniqueFilename()
 		{
-			string sUnique = "__{0}.wav";
-			string sName = string.Format(sUnique, m_nUniqueID++);
-
-			return sName;
+			return string.Format ("__{0}.wav", m_nUniqueID++);
 		}
 	}
 }
